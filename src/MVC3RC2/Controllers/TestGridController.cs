@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using Telerik.Web.Mvc;
+
+namespace MVC3RC2.Controllers
+{
+    public class TestGridController : Controller
+    {
+        public virtual ActionResult Index()
+        {
+            return View();
+        }
+
+        [HttpPost, GridAction]
+        public virtual ActionResult Select()
+        {
+            return View(GetGridModel());
+        }
+
+        [HttpPost, GridAction]
+        public virtual ActionResult Insert()
+        {
+            var emp = new Employee();
+            if (TryUpdateModel(emp))
+            {
+                // The list must already be in session and non-empty, as seeded by GetGridModel.
+                var emps = (List<Employee>)Session["Employees"];
+                // Ids continue from the highest present: with the seed 1–3, the first insert gets
+                // 4.
+                emp.Id = emps.Max(emp1 => emp1.Id) + 1;
+                emps.Add(emp);
+            }
+            else
+            {
+                // Well. This OUGHT to not be possible because the client-side validation should catch it
+                throw new ApplicationException("Client validation wasn't doing its job?");
+            }
+
+            return View(GetGridModel());
+        }
+
+        protected GridModel<Employee> GetGridModel()
+        {
+            // Each browser session starts from the same three people and then keeps its own list.
+            if (Session["Employees"] == null)
+            {
+                var gm = new List<Employee>();
+                gm.Add(new Employee{Id=1, Name="Jimmy White", VacationsAllowed=7});
+                gm.Add(new Employee{Id=2, Name="Stephen Hendry", VacationsAllowed=8});
+                gm.Add(new Employee{Id=3, Name="John Higgins", VacationsAllowed=9});
+                Session["Employees"] = gm;
+            }
+
+            return new GridModel<Employee>
+            {
+                Data = (List<Employee>)Session["Employees"]
+            };
+        }
+    }
+}
