@@ -1,0 +1,1 @@
+<%@ Application Inherits="MVC3RC2.MvcApplication" %>
