@@ -82,7 +82,7 @@ public class SiteTests : IClassFixture<Site>
     [Fact]
     public void InsertAddsWithTheNextId()
     {
-        PostRead("/TestGrid/Select");
+        // No Select first: the session's list is seeded by the insert itself.
         Assert.Equal("{\"Data\":[" + Seeded + "," + Ann + "]}", PostRead("/TestGrid/Insert", "Name=Ann&VacationsAllowed=5"));
         Assert.Contains(Ann, PostRead("/TestGrid/Select"));
     }

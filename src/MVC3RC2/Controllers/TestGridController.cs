@@ -27,8 +27,8 @@ namespace MVC3RC2.Controllers
             var emp = new Employee();
             if (TryUpdateModel(emp))
             {
-                // The list must already be in session and non-empty, as seeded by GetGridModel.
-                var emps = (List<Employee>)Session["Employees"];
+                // GetGridModel seeds the session's list when this session has none yet.
+                var emps = (List<Employee>)GetGridModel().Data;
                 // Ids continue from the highest present: with the seed 1–3, the first insert gets
                 // 4.
                 emp.Id = emps.Max(emp1 => emp1.Id) + 1;
