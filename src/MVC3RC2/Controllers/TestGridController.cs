@@ -29,8 +29,7 @@ namespace MVC3RC2.Controllers
             {
                 // GetGridModel seeds the session's list when this session has none yet.
                 var emps = (List<Employee>)GetGridModel().Data;
-                // Ids continue from the highest present: with the seed 1–3, the first insert gets
-                // 4.
+                // Ids continue from the highest present: with the seed 1–3, the first insert gets 4.
                 emp.Id = emps.Max(emp1 => emp1.Id) + 1;
                 emps.Add(emp);
             }
