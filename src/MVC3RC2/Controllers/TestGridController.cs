@@ -47,11 +47,11 @@ namespace MVC3RC2.Controllers
             // Each browser session starts from the same three people and then keeps its own list.
             if (Session["Employees"] == null)
             {
-                var gm = new List<Employee>();
-                gm.Add(new Employee{Id=1, Name="Jimmy White", VacationsAllowed=7});
-                gm.Add(new Employee{Id=2, Name="Stephen Hendry", VacationsAllowed=8});
-                gm.Add(new Employee{Id=3, Name="John Higgins", VacationsAllowed=9});
-                Session["Employees"] = gm;
+                var emps = new List<Employee>();
+                emps.Add(new Employee{Id=1, Name="Jimmy White", VacationsAllowed=7});
+                emps.Add(new Employee{Id=2, Name="Stephen Hendry", VacationsAllowed=8});
+                emps.Add(new Employee{Id=3, Name="John Higgins", VacationsAllowed=9});
+                Session["Employees"] = emps;
             }
 
             return new GridModel<Employee>
